@@ -1,0 +1,9 @@
+namespace fCollage.UI
+{
+    public enum AddCollageItemType
+    {
+        Normal,
+        Right,
+        Down
+    }
+}

@@ -1,0 +1,12 @@
+namespace fCollage.UI
+{
+    public enum DrawToolType
+    {
+        Pointer,
+        Rectangle,
+        Ellipse,
+        Line,
+        Polygon,
+        NumberOfDrawTools
+    }
+}

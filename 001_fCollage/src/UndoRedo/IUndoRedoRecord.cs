@@ -1,0 +1,8 @@
+namespace fCollage.UndoRedo
+{
+    public interface IUndoRedoRecord
+    {
+        void Execute();
+        string Name { get; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace fCollage.UndoRedo
+{
+
+    public delegate void UndoRedoOperation<T>(T undoData);
+}

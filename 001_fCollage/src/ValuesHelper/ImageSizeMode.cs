@@ -1,0 +1,12 @@
+namespace fCollage.ValuesHelper
+{
+    public enum ImageSizeMode
+    {
+        Normal,
+        StretchImage,
+        AutoSize,
+        CenterImage,
+        Zoom,
+        ZoomStretched
+    }
+}
