@@ -44,12 +44,13 @@ namespace VideoFFMpeg
 
 			var decodedFrames = new List<IntPtr>();
 			var currentFrames = new List<FrameEntry<int, int>>();
-			while (currentFrames.Count > 0 || curr < frameCount)
+			while (lstTasks.Count > 0 || curr < frameCount)
 			{
 				while (curr < frameCount && lstTasks.Count < 12)
 				{
 
 					var currFrame = curr++;
+					lock (decodedFrames)
 					if (currentFrames.Any(m => m.framNo == currFrame))
 					{
 						continue;
@@ -67,15 +68,15 @@ namespace VideoFFMpeg
 							out size
 						);
 
-						using var ms = new MemoryStream((int)size);
+						var ms = new MemoryStream((int)size);
+						ms.SetLength(size);
 						Marshal.Copy(img, ms.GetBuffer(), 0, (int)size);
-						ms.Position = size;
-						ms.SetLength(ms.Position);
 						Marshal.FreeHGlobal(img);
 
 						lock (decodedFrames)
 						{
 							currentFrames.Add(new FrameEntry<int, int>(currFrame, ct1.outWidth));
+							images.Add(currFrame, ms);
 							framesProgress.Report(new NotifyImageEventArgs(currFrame, ms, LoadImageState.Added, string.Empty));
 						}
 
@@ -83,14 +84,7 @@ namespace VideoFFMpeg
 					}, TaskCreationOptions.PreferFairness));
 				}
 
-				var ttt = Task.WaitAny(lstTasks.ToArray(), 25);
-				if (ttt < 0)
-				{
-					currentFrames.Clear();
-					decodedFrames.Clear();
-					images.Clear();
-					curr = 0;
-				}
+				Task.WaitAny(lstTasks.ToArray(), 25);
 				for (var i = lstTasks.Count - 1; i >= 0; i--)
 				{
 					if (lstTasks[i].IsCompleted)

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -107,10 +109,52 @@ namespace VideoFFMpeg
 
 		unsafe private static Bitmap SaveImage_s(AVFrame* pFrame, int width, int height, int currFrame)
 		{
-			IntPtr bitmapData = new IntPtr(pFrame->data0);
-			var img = new Bitmap(width, height, pFrame->linesize[0], PixelFormat.Format24bppRgb, bitmapData);
+			// строки копируются: libgdiplus читает чужой 24-битный буфер как 32-битный
+			var img = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+			var bitmapData = img.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+			for (var y = 0; y < height; y++)
+			{
+				Buffer.MemoryCopy(pFrame->data0 + y * pFrame->linesize[0], (byte*)bitmapData.Scan0 + y * bitmapData.Stride, bitmapData.Stride, width * 3);
+			}
+
+			img.UnlockBits(bitmapData);
 
 			return img;
+		}
+
+		private static IntPtr Screenshot(sbyte* data0, int width, int height, int linesize, out uint size)
+		{
+			var frame = new AVFrame { data0 = data0 };
+			frame.linesize[0] = linesize;
+
+			using var img = SaveImage_s(&frame, width, height, 0);
+			using var ms = new MemoryStream();
+			img.Save(ms, _ici, _ep);
+
+			size = (uint)ms.Length;
+			var result = Marshal.AllocHGlobal((int)size);
+			Marshal.Copy(ms.GetBuffer(), 0, result, (int)size);
+			return result;
+		}
+
+		private static List<Bitmap> ReadFrames(int[] frameNos, string videofile)
+		{
+			var images = new List<Bitmap>();
+			using (var c = new Context())
+			{
+				c.Open(videofile, true);
+			}
+
+			foreach (var frameNo in frameNos)
+			{
+				using var ct = new Context2(frameNo);
+				if (ct.pFrame != null)
+				{
+					images.Add(SaveImage_s(ct.pFrame, ct.outWidth, ct.outHeigth, frameNo));
+				}
+			}
+
+			return images;
 		}
 
 		public void CancelRead()

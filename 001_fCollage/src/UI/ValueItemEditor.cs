@@ -176,6 +176,8 @@ namespace fCollage.UI
             };
             if (ofd.ShowDialog() != DialogResult.OK) return;
             tbImageFile.Text = ofd.FileName;
+            _internalImage.Value.FileName = ofd.FileName;
+            _internalImage.Value.Image = null;
             SetImage();
             panelTest.Invalidate();
         }

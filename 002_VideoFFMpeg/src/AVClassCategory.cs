@@ -1,0 +1,6 @@
+namespace VideoFFMpeg
+{
+    public enum AVClassCategory
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace VideoFFMpeg
+{
+    public struct AVRational
+    {
+        public int num;
+
+        public int den;
+    }
+}

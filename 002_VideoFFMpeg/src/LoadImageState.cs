@@ -1,0 +1,11 @@
+namespace VideoFFMpeg
+{
+	public enum LoadImageState
+	{
+		Info,
+		FrameCount,
+		Started,
+		Added,
+		Error
+	}
+}
