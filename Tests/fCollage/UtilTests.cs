@@ -76,8 +76,9 @@ namespace Tests
         [Fact]
         public void ValueTypeIsShownOfferedAndAcceptedByItsDescription()
         {
-            var valueItem = new ValueItem();
-            PropertyDescriptor property = TypeDescriptor.GetProperties(valueItem)["ValueType"];
+            var item = new CollageItem();
+            ValueItem valueItem = item.ValueItem;
+            PropertyDescriptor property = TypeDescriptor.GetProperties(item)["ValueItem"].Converter.GetProperties(valueItem)["ValueType"];
             TypeConverter converter = property.Converter;
 
             Assert.Equal(new[] { "Текст", "Изображение", "Не задано" },

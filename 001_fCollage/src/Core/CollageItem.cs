@@ -60,6 +60,7 @@ namespace fCollage.Core
             _rect.Height = height;
         }
 
+        [TypeConverter(typeof(ExpandableObjectConverter))]
         public ValueItem ValueItem { get; set; } = new ValueItem();
 
         public override int HandleCount { get; } = 8;

@@ -251,7 +251,7 @@ namespace fCollage.UI
         private void RefreshDrawArea()
         {
             if (CollageManager.CurrentCollage != null) drawArea.BackColor = CollageManager.CurrentCollage.BackColor;
-            drawArea.Invalidate();
+            drawArea.Refresh();
         }
 
         private void propertyGrid1_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
