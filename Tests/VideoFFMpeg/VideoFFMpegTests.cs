@@ -79,6 +79,29 @@ namespace Tests
             Assert.Equal(2, reports.Count);
         }
 
+        [Fact]
+        public void CancelLoadVideo_StopsTheReports()
+        {
+            var context = new QueueContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            var info = new LoadVideoInfo(_video, new VideoFFMpeg.VideoWorker(), 0);
+            SynchronizationContext.SetSynchronizationContext(null);
+            var reports = new List<NotifyImageEventArgs>();
+            info.OnNewLoadEntry += (s, e) =>
+            {
+                reports.Add(e);
+                if (e.State == LoadImageState.Added) info.CancelLoadVideo();
+            };
+
+            info.LoadVideo(0);
+            for (int i = 0; i < Frames + 4 && context.Queue.TryTake(out Action report, 30000); i++)
+                report();
+
+            Assert.Equal(LoadImageState.Added, reports.Last().State);
+            Assert.Equal(4, reports.Count);
+            Assert.Empty(info.Images);
+        }
+
         /// <summary>Loads as a Windows Forms program does: the reports arrive one at a time on the thread that made LoadVideoInfo.</summary>
         private static List<NotifyImageEventArgs> Load(string file, out LoadVideoInfo info)
         {

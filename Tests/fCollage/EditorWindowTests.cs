@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using System.Xml.Serialization;
 using fCollage.Core;
 using fCollage.UI;
 using fCollage.UI.PolygonEditor;
@@ -111,13 +110,10 @@ namespace Tests
 
         private static CollageLayout LayoutWithSampleValues(params CollageItem[] items)
         {
-            using (var fs = new FileStream(Path.Combine("Values", "Editor.xml"), FileMode.Create))
-                new XmlSerializer(typeof(List<CommonValue>)).Serialize(fs,
-                    new List<CommonValue> { new NumberValue("Speed", "Скорость", 87.6) });
             var layout = new CollageLayout();
             layout.CollageItems.AddRange(items);
             CollageManager.CurrentCollage = layout;
-            layout.SampleValuesFile = "Editor.xml";
+            layout.SampleValuesFile = "Sample.xml";
             return layout;
         }
 
