@@ -14,9 +14,9 @@ namespace Tests
     {
         private static string _path;
 
-        public static string Enter()
+        public static void Enter()
         {
-            if (_path != null) return _path;
+            if (_path != null) return;
             _path = Path.Combine(Path.GetTempPath(), "fCollageTests_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(_path, "refs"));
             Directory.CreateDirectory(Path.Combine(_path, "Values"));
@@ -25,7 +25,6 @@ namespace Tests
                 foreach (string file in Directory.GetFiles(shipped))
                     File.Copy(file, Path.Combine(_path, "Values", Path.GetFileName(file)));
             Directory.SetCurrentDirectory(_path);
-            return _path;
         }
     }
 }

@@ -78,8 +78,9 @@ namespace fCollage.UI
             btnAddRight.Enabled = btnAddDown.Enabled = hasItems;
             btnDelete.Enabled = btnToFront.Enabled = btnToBack.Enabled = hasSelection;
             btnSelectAll.Enabled = hasItems;
-            btnUndo.Enabled = UndoRedoManager.Instance().CanUndo;
-            btnRedo.Enabled = UndoRedoManager.Instance().CanRedo;
+            var history = UndoRedoManager.Instance();
+            btnUndo.Enabled = history.CanUndo;
+            btnRedo.Enabled = history.CanRedo;
             btnZoomIn.Enabled = btnZoomOut.Enabled = btnFit.Enabled = hasItems;
             btnShowData.Enabled = btnShowWarnings.Enabled = hasLayout;
             btnSavePng.Enabled = btnSaveBmp.Enabled = hasItems;
