@@ -108,6 +108,49 @@ namespace Tests
             Assert.Contains("<SplitDistanceMain>", File.ReadAllText(Path.Combine("refs", "CollageSettings.xml")));
         }
 
+        [Fact]
+        public void MainWindowReopensAtTheStoredBoundsAndSplitter()
+        {
+            File.WriteAllText(Path.Combine("refs", "CollageSettings.xml"),
+                "<CollageSettings><FormSizeLocation><Location><X>50</X><Y>40</Y></Location>" +
+                "<Size><Width>1200</Width><Height>700</Height></Size></FormSizeLocation>" +
+                "<SplitDistanceMain>853</SplitDistanceMain></CollageSettings>");
+            // App loads once a process: its type initializer runs again as at a fresh start.
+            typeof(App).TypeInitializer.Invoke(null, null);
+            using (var form = new FormMain())
+            {
+                form.Show();
+                Assert.Equal(new Point(50, 40), form.Location);
+                Assert.Equal(new Size(1200, 700), form.Size);
+                Assert.Equal(853, Find<SplitContainer>(form, "splitContainer1").SplitterDistance);
+            }
+        }
+
+        [Fact]
+        public void ALayoutAwayFromTheOriginFitsAndExportsFromItsCorner()
+        {
+            var layout = new CollageLayout { Name = "Угол", BackColor = Color.Blue, DrawData = true };
+            layout.CollageItems.Add(new CollageItem(3, 200, 100, 200, 100, Color.Red));
+            using (Bitmap image = layout.GetImage())
+            {
+                Assert.Equal(Color.Red.ToArgb(), image.GetPixel(0, 0).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), image.GetPixel(199, 99).ToArgb());
+            }
+            using (var host = new Form())
+            {
+                var drawArea = new DrawArea { Dock = DockStyle.Fill };
+                host.Controls.Add(drawArea);
+                host.Show();
+                drawArea.CollageLayout = layout;
+                Assert.Equal(new Point(-200, -100), new Point(drawArea.PanX, drawArea.PanY));
+                drawArea.Refresh();
+                Assert.Equal(new Point(-200, -100), new Point(drawArea.PanX, drawArea.PanY));
+                drawArea.SaveImage(true);
+            }
+            using (var png = new Bitmap("Угол.png"))
+                Assert.Equal(Color.Red.ToArgb(), png.GetPixel(0, 0).ToArgb());
+        }
+
         private static CollageLayout LayoutWithSampleValues(params CollageItem[] items)
         {
             var layout = new CollageLayout();
@@ -161,6 +204,25 @@ namespace Tests
             Assert.Equal(ImageSizeMode.Zoom, image.SizeMode);
             Assert.Equal(file, image.Value.FileName);
             Assert.Equal(new[] { new Point(100, 100), new Point(200, 100), new Point(150, 150) }, image.PolygonsValue.Single().Points);
+        }
+
+        [Fact]
+        public void ValueEditorRemovingTheLastPolygonSavesAnImageWithoutPolygons()
+        {
+            var item = new CollageItem(1, 0, 0, 200, 100, Color.White);
+            item.ValueItem.ValueType = ValueItemType.Image;
+            LayoutWithSampleValues(item);
+            using (var editor = new ValueItemEditor(item.ValueItem))
+            {
+                editor.Show();
+                Find<Button>(editor, "btnAddPolygon").PerformClick();
+                Find<ComboBox>(editor, "comboLink").SelectedItem = Values.ValueRefs.Single(x => x.Name == "Triangle");
+                Find<Button>(editor, "btnRemovePolygon").PerformClick();
+                Find<Button>(editor, "btnSave").PerformClick();
+                item.ValueItem = editor.OriginalValueItem;
+            }
+
+            Assert.Empty(((CollageImageValue)item.ValueItem.Data).PolygonsValue);
         }
 
         private class EditorService : IWindowsFormsEditorService

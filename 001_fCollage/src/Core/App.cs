@@ -39,7 +39,7 @@ namespace fCollage.Core
 		/// Relative path, resolved against the current working directory; the refs folder has to
 		/// exist for the file to be created.
 		/// </summary>
-		const string SettingsFileName = "refs\\CollageSettings.xml";
+		static readonly string SettingsFileName = Path.Combine("refs", "CollageSettings.xml");
 
 		public static CollageSettings Settings { get; set; }
 		

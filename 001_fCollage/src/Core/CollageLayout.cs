@@ -263,6 +263,7 @@ namespace fCollage.Core
             using (Graphics g = Graphics.FromImage(result))
             {
                 g.Clear(BackColor);
+                g.TranslateTransform(-r.X, -r.Y);
                 Draw(g, 1, false);
 
             }

@@ -73,7 +73,8 @@ namespace fCollage.UI
             if (CollageItems == null || !fit) return;
                 
             var totalRect = CollageLayout.CalcTotalRect();
-            PanX = PanY = 0;
+            PanX = -totalRect.X;
+            PanY = -totalRect.Y;
             var zoomW = (ClientRectangle.Width) / (float)(totalRect.Width);
             var zoomY = (ClientRectangle.Height) / (float)(totalRect.Height);
             Zoom = Math.Min(zoomW, zoomY);
@@ -174,7 +175,8 @@ namespace fCollage.UI
                 _backRect = total;
                 if (FitToClient)
                 {
-                    PanX = PanY = 0;
+                    PanX = -_backRect.X;
+                    PanY = -_backRect.Y;
                     var zoomW = (ClientRectangle.Width) / (float)(_backRect.Width);
                       var zoomY = (ClientRectangle.Height) / (float)(_backRect.Height);
                     _zoom = Math.Min(zoomW, zoomY);
@@ -299,13 +301,14 @@ namespace fCollage.UI
         public void SaveImage(bool isPng)
         {
             var total = CollageLayout.CalcTotalRect();
-            // The bitmap takes the layout's total size and is drawn at zoom 1 with no pan,
-            // independent of the on-screen view. The file is saved under a relative path named
-            // after the layout.
+            // The bitmap takes the layout's total size and is drawn at zoom 1 from the total
+            // rectangle's top-left corner, independent of the on-screen view. The file is saved
+            // under a relative path named after the layout.
             Bitmap bitmap = new Bitmap(total.Width,total.Height);
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(CollageLayout.BackColor);
+                g.TranslateTransform(-total.X, -total.Y);
                 CollageLayout.Draw(g, 1.0f,false);
             }
             if (isPng)

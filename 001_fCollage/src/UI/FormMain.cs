@@ -43,7 +43,9 @@ namespace fCollage.UI
 
         public void RefreshPropertyGrid(CollageItem item)
         {
-            propertyGrid1.SelectedObject = (object)item ?? CollageManager.CurrentCollage;
+            object selected = (object)item ?? CollageManager.CurrentCollage;
+            if (propertyGrid1.SelectedObject == selected) propertyGrid1.Refresh();
+            else propertyGrid1.SelectedObject = selected;
             if (propertyGrid1.SelectedObject != null) propertyGrid1.ExpandISelectedGridItem();
         }
 

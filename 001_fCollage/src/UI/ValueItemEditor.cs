@@ -153,7 +153,7 @@ namespace fCollage.UI
         private void PolygonRowTest1OnChanged(object sender, EventArgs e)
         {
             _internalImage.PolygonsValue = polygonRowTest1.Polygons;
-            if (_internalImage.PolygonsValue.Max(x => x.Points.Count) > 1) panelTest.Invalidate();
+            if (!_internalImage.PolygonsValue.Any() || _internalImage.PolygonsValue.Max(x => x.Points.Count) > 1) panelTest.Invalidate();
         }
 
         private void SetImage()
