@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Threading.Tasks;
 
 using VideoWorker;
@@ -23,7 +24,7 @@ namespace VideoFFMpeg
 			public U frame;
 		}
 
-		private static Dictionary<int, MemoryStream> ReadFramesParallel(string videofile, IProgress<NotifyImageEventArgs> framesProgress)
+		private static Dictionary<int, MemoryStream> ReadFramesParallel(string videofile, IProgress<NotifyImageEventArgs> framesProgress, CancellationToken ct)
 		{
 			var images = new Dictionary<int, MemoryStream>();
 			List<Task<int>> lstTasks = new List<Task<int>>();
@@ -46,6 +47,7 @@ namespace VideoFFMpeg
 			var currentFrames = new List<FrameEntry<int, int>>();
 			while (lstTasks.Count > 0 || curr < frameCount)
 			{
+				ct.ThrowIfCancellationRequested();
 				while (curr < frameCount && lstTasks.Count < 12)
 				{
 

@@ -171,7 +171,7 @@ namespace VideoFFMpeg
 			{
 				try
 				{
-					var images = ReadFramesParallel(videofile, framesProgress);
+					var images = ReadFramesParallel(videofile, framesProgress, _ctLoadVideo);
 					framesProgress.Report(new NotifyImageEventArgs(images.Count, null, LoadImageState.FrameCount, null));
 				}
 				catch (Exception e)

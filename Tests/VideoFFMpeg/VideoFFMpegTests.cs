@@ -102,6 +102,31 @@ namespace Tests
             Assert.Empty(info.Images);
         }
 
+        [Fact]
+        public void CancelRead_StopsDecodingTheRestOfTheFrames()
+        {
+            const int frames = 100;
+            string video = Path.Combine(_dir, "long.mp4");
+            Ffmpeg($"-f lavfi -i testsrc=size={Width}x{Height}:rate=25 -frames:v {frames} -pix_fmt yuv420p \"{video}\"");
+            var context = new QueueContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            var reports = new List<NotifyImageEventArgs>();
+            var progress = new Progress<NotifyImageEventArgs>(reports.Add);
+            SynchronizationContext.SetSynchronizationContext(null);
+            var worker = new VideoFFMpeg.VideoWorker();
+
+            worker.StartRead(video, progress, 0);
+            while (!(reports.LastOrDefault()?.State == LoadImageState.Error
+                     || reports.Any(r => r.State == LoadImageState.Started) && reports.Last().State == LoadImageState.FrameCount)
+                   && context.Queue.TryTake(out Action report, 30000))
+            {
+                report();
+                if (reports.Last().State == LoadImageState.Added) worker.CancelRead();
+            }
+
+            Assert.InRange(reports.Count(r => r.State == LoadImageState.Added), 1, frames / 2);
+        }
+
         /// <summary>Loads as a Windows Forms program does: the reports arrive one at a time on the thread that made LoadVideoInfo.</summary>
         private static List<NotifyImageEventArgs> Load(string file, out LoadVideoInfo info)
         {

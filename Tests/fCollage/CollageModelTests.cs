@@ -161,6 +161,7 @@ namespace Tests
             var layout = new CollageLayout();
             CollageItem item = TextItem("{LicensePlate}, {Speed}, {Direction}");
             layout.CollageItems.Add(item);
+            layout.CollageItems.Add(TextItem(null));
             PropertyDescriptor property = TypeDescriptor.GetProperties(layout)["SampleValuesFile"];
             var editor = (UITypeEditor)property.GetEditor(typeof(UITypeEditor));
             var service = new PickingEditorService { Pick = "Test.xml" };

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using fCollage.Core;
@@ -69,6 +71,7 @@ namespace Tests
             drawArea.Refresh();
             CollageItem first = layout.CollageItems.Single(x => x.RectNo == 1);
             ClickCanvas(drawArea, 100, 50);
+            Raise(drawArea, "OnMouseDown", new MouseEventArgs(MouseButtons.Middle, 1, 10, 10, 0));
             Assert.Equal(new[] { first }, layout.CollageItems.Where(x => x.Selected));
             Assert.Same(first, grid.SelectedObject);
             Assert.Equal($"Элемент 1: {first.Rect}", strip.Items["lblItem"].Text);
@@ -151,6 +154,24 @@ namespace Tests
                 Assert.Equal(Color.Red.ToArgb(), png.GetPixel(0, 0).ToArgb());
         }
 
+        [Fact]
+        public void ALayoutWithNoItemsGivesAnImageOfItsBackColour()
+        {
+            var layout = new CollageLayout { Name = "Пусто", BackColor = Color.Blue };
+            using (Bitmap image = layout.GetImage())
+                Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(0, 0).ToArgb());
+            using (var host = new Form())
+            {
+                var drawArea = new DrawArea { Dock = DockStyle.Fill };
+                host.Controls.Add(drawArea);
+                host.Show();
+                drawArea.CollageLayout = layout;
+                drawArea.SaveImage(true);
+            }
+            using (var png = new Bitmap("Пусто.png"))
+                Assert.Equal(Color.Blue.ToArgb(), png.GetPixel(0, 0).ToArgb());
+        }
+
         private static CollageLayout LayoutWithSampleValues(params CollageItem[] items)
         {
             var layout = new CollageLayout();
@@ -178,6 +199,23 @@ namespace Tests
             var text = ((CollageTextValueList)item.ValueItem.Data).TextValues.Single();
             Assert.Equal("Скорость 87.6", text.TextOut);
             Assert.Equal(new Padding(1, 2, 0, 4), text.Margin);
+        }
+
+        [Fact]
+        public void ValueEditorOnATextTypeSetInTheGridTakesTheTypedText()
+        {
+            var item = new CollageItem(1, 0, 0, 200, 100, Color.White);
+            LayoutWithSampleValues(item);
+            TypeDescriptor.GetProperties(item.ValueItem)["ValueType"].SetValue(item.ValueItem, ValueItemType.Text);
+            using (var editor = new ValueItemEditor(item.ValueItem))
+            {
+                editor.Show();
+                Find<TextBox>(editor, "tbSource").Text = "{LicensePlate}";
+                Find<Button>(editor, "btnSave").PerformClick();
+                item.ValueItem = editor.OriginalValueItem;
+            }
+
+            Assert.Equal("А123ВС77", ((CollageTextValueList)item.ValueItem.Data).TextValues.Single().TextOut);
         }
 
         [Fact]
@@ -223,6 +261,44 @@ namespace Tests
             }
 
             Assert.Empty(((CollageImageValue)item.ValueItem.Data).PolygonsValue);
+        }
+
+        [Fact]
+        public void ValueEditorBackAtTheImageShowsEachShapeOnceAndKeepsSizeModeAndWidth()
+        {
+            var item = new CollageItem(1, 0, 0, 200, 100, Color.White);
+            item.ValueItem.ValueType = ValueItemType.Image;
+            var image = (CollageImageValue)item.ValueItem.Data;
+            image.SizeMode = ImageSizeMode.Zoom;
+            image.PolygonsValue.Add(new PolygonValue("Line", "Линия") { Width = 1.5f });
+            LayoutWithSampleValues(item);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (var editor = new ValueItemEditor(item.ValueItem))
+                {
+                    editor.Show();
+                    var type = Find<ComboBox>(editor, "comboValueType");
+                    type.SelectedItem = ValueItemType.Empty;
+                    type.SelectedItem = ValueItemType.Image;
+                    var shapes = Find<ListBox>(editor, "lbPolygons");
+                    var links = Find<ComboBox>(editor, "comboLink");
+                    Assert.Single(shapes.Items);
+                    Assert.Equal(links.Items.Cast<object>().Distinct().Count(), links.Items.Count);
+                    shapes.SelectedIndex = 0;
+                    Find<Button>(editor, "btnSave").PerformClick();
+                    item.ValueItem = editor.OriginalValueItem;
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            image = (CollageImageValue)item.ValueItem.Data;
+            Assert.Equal(ImageSizeMode.Zoom, image.SizeMode);
+            Assert.Equal(1.5f, image.PolygonsValue.Single().Width);
         }
 
         private class EditorService : IWindowsFormsEditorService
@@ -295,6 +371,15 @@ namespace Tests
                 Assert.Equal("Line", edited.Name);
                 Assert.Equal(2, original.Points.Count);
                 Assert.Equal(1f, original.Width);
+
+                row.PolygonValue = original;
+                Assert.Equal(original.Points, row.PolygonValue.Points);
+                var blank = new PolygonRow();
+                host.Controls.Add(blank);
+                var blankWidth = Find<TextBox>(blank, "tbLineWidth");
+                blankWidth.Text = "3";
+                Raise(blankWidth, "OnValidating", new CancelEventArgs());
+                Assert.Null(blank.PolygonValue);
             }
         }
     }

@@ -115,8 +115,8 @@ namespace fCollage.Core
 
 		public static void GetFormPos(System.Windows.Forms.Form frm)
 		{
-			// Any state other than Maximized or Normal is recorded as Minimized, with whatever
-			// bounds the form reports at that moment.
+			// Any state other than Maximized or Normal is recorded as Minimized, with the bounds
+			// the form restores to.
 			if (frm.WindowState == System.Windows.Forms.FormWindowState.Maximized)
 			{
 				Settings.FormSizeLocation.Location = frm.Location;
@@ -133,8 +133,8 @@ namespace fCollage.Core
 			}
 			else
 			{
-				Settings.FormSizeLocation.Location = frm.Location;
-				Settings.FormSizeLocation.Size = frm.Size;
+				Settings.FormSizeLocation.Location = frm.RestoreBounds.Location;
+				Settings.FormSizeLocation.Size = frm.RestoreBounds.Size;
 				Settings.FormSizeLocation.Maximized = false;
 				Settings.FormSizeLocation.Minimized = true;
 			}

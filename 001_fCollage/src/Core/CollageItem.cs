@@ -144,13 +144,15 @@ namespace fCollage.Core
 
         public override void Draw(Graphics g, bool drawData, bool drawPolygonWarning)
         {
-            g.FillRectangle(new SolidBrush(BackColor), GetNormalizedRectangle(Rect));
+            using (var brush = new SolidBrush(BackColor))
+                g.FillRectangle(brush, GetNormalizedRectangle(Rect));
             if (!drawData)
             {
                 Color textColor = Color.FromArgb(BackColor.ToArgb() ^ 0xffffff);
                 string text = $"{RectNo}{{{ValueItem.ValueType}}}";
-                var font = Utils.Util.SizeRectFont(g, Rect, text);
-                g.DrawString(text, font, new SolidBrush(textColor), Rect.Location);
+                using var font = Utils.Util.SizeRectFont(g, Rect, text);
+                using var brush = new SolidBrush(textColor);
+                g.DrawString(text, font, brush, Rect.Location);
             }
             else
             {
@@ -205,7 +207,7 @@ namespace fCollage.Core
 
         public override void Normalize()
         {
-            UndoRedoManager.Instance().Push((Rectangle r) => _rect = GetNormalizedRectangle(r),
+            UndoRedoManager.Instance().Push((Rectangle r) => Rect = r,
                 _rect, "CI-Normalize");
             _rect = GetNormalizedRectangle(_rect);
         }

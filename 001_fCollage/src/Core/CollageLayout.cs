@@ -259,7 +259,7 @@ namespace fCollage.Core
             Rectangle r = CalcTotalRect();
             bool drawData = DrawData;
             if (preview) DrawData = true;
-            Bitmap result = new Bitmap(r.Width, r.Height);
+            Bitmap result = new Bitmap(Math.Max(r.Width, 1), Math.Max(r.Height, 1));
             using (Graphics g = Graphics.FromImage(result))
             {
                 g.Clear(BackColor);

@@ -186,7 +186,7 @@ namespace fCollage.UI
 
             // Translation comes first and then scale, so a layout x of 5 with PanX 10 and zoom 2
             // lands at screen x 30; pan is therefore in layout units.
-            Matrix m = new Matrix();
+            using Matrix m = new Matrix();
             m.Translate(PanX, PanY, MatrixOrder.Append);
             m.Scale(Zoom, Zoom, MatrixOrder.Append);
             e.Graphics.Transform = m;
@@ -195,7 +195,8 @@ namespace fCollage.UI
             // the layout white.
             e.Graphics.Clear(Color.White);
          
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor),_backRect );
+            using (var brush = new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(brush,_backRect );
             CollageLayout?.Draw(e.Graphics, _zoom, true);
 
         }
@@ -207,7 +208,7 @@ namespace fCollage.UI
         public Point BackTrackMouse(Point p)
         {
             Point[] pts = { p };
-            Matrix m = new Matrix();
+            using Matrix m = new Matrix();
             m.Translate(PanX, PanY, MatrixOrder.Append);
             m.Scale(Zoom, Zoom, MatrixOrder.Append);
             m.Invert();
@@ -239,7 +240,6 @@ namespace fCollage.UI
             {
                 OnContextMenu(e);
             }
-            else base.OnMouseDown(e);
         }
 
         private void DrawArea_MouseMove(object sender, MouseEventArgs e)
@@ -301,10 +301,10 @@ namespace fCollage.UI
         public void SaveImage(bool isPng)
         {
             var total = CollageLayout.CalcTotalRect();
-            // The bitmap takes the layout's total size and is drawn at zoom 1 from the total
-            // rectangle's top-left corner, independent of the on-screen view. The file is saved
-            // under a relative path named after the layout.
-            Bitmap bitmap = new Bitmap(total.Width,total.Height);
+            // The bitmap takes the layout's total size (1 by 1 for a layout with no items) and is
+            // drawn at zoom 1 from the total rectangle's top-left corner, independent of the
+            // on-screen view. The file is saved under a relative path named after the layout.
+            using Bitmap bitmap = new Bitmap(Math.Max(total.Width, 1), Math.Max(total.Height, 1));
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(CollageLayout.BackColor);

@@ -83,6 +83,7 @@ namespace fCollage.UI
             _clonePolygons = (List<PolygonValue>)Values.CloneObject(list);
             labelPolygonCount.Text = String.Format("Фигуры = {0}", _clonePolygons.Count);
 
+            lbPolygons.Items.Clear();
             foreach (var p in _clonePolygons)
             {
                 lbPolygons.Items.Add(p);
@@ -90,15 +91,18 @@ namespace fCollage.UI
 
             DetailEnabled(false);
             
+            lbPolygons.SelectedIndexChanged -= LbPolygonsOnSelectedIndexChanged;
             lbPolygons.SelectedIndexChanged += LbPolygonsOnSelectedIndexChanged;
 
             // Samples from the current collage are added before those from Values.ValueRefs, so
             // FirstOrDefault in SetCurrentPoligon prefers a collage sample when both share a Name.
             var t1 = CollageManager.CurrentCollage.SampleValues.Where(x => x.ItemType == CollageValueType.Polygon).Cast<PolygonValue>();
+            _sampleValues.Clear();
             _sampleValues.AddRange(t1);
             var t2 = Values.ValueRefs.Where(x => x.ItemType == CollageValueType.Polygon).Cast<PolygonValue>();
             _sampleValues.AddRange(t2);
 
+            comboLink.Items.Clear();
             foreach (var polygonValue in _sampleValues)
             {
                 comboLink.Items.Add(polygonValue);
@@ -132,10 +136,10 @@ namespace fCollage.UI
 
             DetailEnabled(true);
             var item = (PolygonValue)lbPolygons.SelectedItem;
-            // Invariant culture always writes a dot as the decimal separator, so 1.5 shows as
-            // "1.5". When the text differs, writing it also runs tbWidth_TextChanged, which parses
-            // the value back and raises Changed.
-            tbWidth.Text = item.Width.ToString(CultureInfo.InvariantCulture);
+            // The current culture writes the width as tbWidth_TextChanged reads it, so 1.5 shows as
+            // "1,5" under a comma culture. When the text differs, writing it also runs
+            // tbWidth_TextChanged, which parses the value back and raises Changed.
+            tbWidth.Text = item.Width.ToString(CultureInfo.CurrentCulture);
             btnColor.BackColor = item.Color;
             // XOR with 0xffffff flips the red, green and blue bytes but keeps alpha. For example,
             // opaque red 0xFFFF0000 becomes 0xFF00FFFF, which is cyan, so the label contrasts with

@@ -108,7 +108,8 @@ namespace fCollage.UI
                     break;
                 case ValueItemType.Text:
                     ShowTab(tabPageText);
-                    if (_valueItem.Data == null || _valueItem.ValueType != ValueItemType.Text)
+                    if (_valueItem.Data == null || _valueItem.ValueType != ValueItemType.Text
+                        || ((CollageTextValueList) _valueItem.Data).TextValues.Count == 0)
                     {
                         _valueItem.Data = new CollageTextValueList();
                         _valueItem.ValueType = ValueItemType.Text;
@@ -142,11 +143,13 @@ namespace fCollage.UI
             tbLink.Text = _internalImage?.Value?.Name;
             SetImage();
 
+            comboSizeMode.SelectedIndexChanged -= comboSizeMode_SelectedIndexChanged;
             comboSizeMode.DataSource = Enum.GetNames(typeof(ImageSizeMode));
             comboSizeMode.SelectedIndexChanged += comboSizeMode_SelectedIndexChanged;
             if (_internalImage != null) comboSizeMode.SelectedIndex = (int) _internalImage.SizeMode;
 
             polygonRowTest1.Polygons = _internalImage?.PolygonsValue;
+            polygonRowTest1.Changed -= PolygonRowTest1OnChanged;
             polygonRowTest1.Changed += PolygonRowTest1OnChanged;
         }
 
@@ -254,16 +257,18 @@ namespace fCollage.UI
 
             var ko = Math.Min(kw, kh);
             if (ko < 0.0001f || ko > 20f) ko = 1;
-            var m = new System.Drawing.Drawing2D.Matrix();
+            using var m = new System.Drawing.Drawing2D.Matrix();
 
             rct = _collageItem.Rect;
             m.Scale(ko, ko, System.Drawing.Drawing2D.MatrixOrder.Append);
             gEx.Transform = m;
             rct.Location = new Point(0, 0);
-            gEx.FillRectangle(new SolidBrush((_collageItem.BackColor)), rct);
+            using (var brush = new SolidBrush((_collageItem.BackColor)))
+                gEx.FillRectangle(brush, rct);
 
             var rect = Util.ImageRectangleFromSizeMode(src, mode, rct);
             e.Graphics.DrawImage(src, rect);
+            if (src != _internalImage.Value.Image) src.Dispose();
         }
 
         private void DrawPolygons(Graphics g)
@@ -272,19 +277,20 @@ namespace fCollage.UI
             {
                 if (polygonValue.Points.Count < 2) continue;
                 var pts = polygonValue.Points.ToArray();
+                using var pen = new Pen(polygonValue.Color, polygonValue.Width);
                 if (polygonValue.IsPath)
                 {
-                    g.DrawLines(new Pen(polygonValue.Color, polygonValue.Width),pts);
+                    g.DrawLines(pen,pts);
                     foreach (Point pt in pts)
                     {
                         var w = polygonValue.Width;
                         var ee = new RectangleF(pt.X - w, pt.Y - w, w + w, w + w);
-                        g.DrawEllipse(new Pen(polygonValue.Color, polygonValue.Width),ee);
+                        g.DrawEllipse(pen,ee);
                     }
 
                     continue;
                 }
-                g.DrawPolygon(new Pen(polygonValue.Color, polygonValue.Width),pts);
+                g.DrawPolygon(pen,pts);
             }
         }
 
@@ -413,7 +419,7 @@ namespace fCollage.UI
                 var kh = (float) rect.Height / (float) _collageItem.Rect.Height;
                 var k = Math.Min(kw, kh);
                 if (k < 0.0001f || k > 20f) k = 1;
-                var m = new System.Drawing.Drawing2D.Matrix();
+                using var m = new System.Drawing.Drawing2D.Matrix();
                 rect = _collageItem.Rect;
                 m.Scale(k, k, System.Drawing.Drawing2D.MatrixOrder.Append);
                 g.Transform = m;
@@ -421,7 +427,8 @@ namespace fCollage.UI
 
             rect.Location = new Point(0, 0);
             Color backColor = _collageItem?.BackColor ?? Color.FromArgb(_currentTextValue.TextColor.ToArgb() ^ (0xFFFFFF));
-            g.FillRectangle(new SolidBrush(backColor), rect);
+            using (var brush = new SolidBrush(backColor))
+                g.FillRectangle(brush, rect);
 
             Padding pd = _currentTextValue.Margin;
             rect.X += pd.Left;
@@ -433,14 +440,20 @@ namespace fCollage.UI
             {
                 foreach (var cv in _textBinding)
                 {
-                    g.DrawString(cv.TextOut, cv.TextFont, new SolidBrush(cv.TextColor), rect, GetStringFormat(cv));
+                    using (var brush = new SolidBrush(cv.TextColor))
+                    using (var sf = GetStringFormat(cv))
+                        g.DrawString(cv.TextOut, cv.TextFont, brush, rect, sf);
                 }
             }
             else
-                g.DrawString(_currentTextValue.TextOut, _currentTextValue.TextFont, new SolidBrush(_currentTextValue.TextColor),
-                             rect, GetStringFormat(_currentTextValue));
+                using (var brush = new SolidBrush(_currentTextValue.TextColor))
+                using (var sf = GetStringFormat(_currentTextValue))
+                    g.DrawString(_currentTextValue.TextOut, _currentTextValue.TextFont, brush,
+                                 rect, sf);
 
-            if (chkViewMargins.Checked) g.DrawRectangle(new Pen(_currentTextValue.TextColor), rect);
+            if (chkViewMargins.Checked)
+                using (var pen = new Pen(_currentTextValue.TextColor))
+                    g.DrawRectangle(pen, rect);
         }
 
 

@@ -14,7 +14,7 @@ namespace fCollage.ValuesHelper
 
         public override System.Collections.Generic.List<CommonValue> GetValues()
         {
-            return TextValues.SelectMany(x => x.TextValues.ToList()).ToList();
+            return TextValues.SelectMany(x => x.GetValues()).ToList();
         }
 
         public override void Draw(System.Drawing.Graphics g, Core.CollageItem cItem, bool drawPolygonWarning)
@@ -127,7 +127,7 @@ namespace fCollage.ValuesHelper
         public override System.Collections.Generic.List<CommonValue> GetValues()
         {
             var values = new System.Collections.Generic.List<CommonValue>();
-            foreach (CommonValue commonValue in TextValues) values.Add(commonValue);
+            if (TextValues != null) foreach (CommonValue commonValue in TextValues) values.Add(commonValue);
             return values;
         }
 
@@ -139,7 +139,7 @@ namespace fCollage.ValuesHelper
             StringFormatFlags sff = 0;
             if (!WordWrap) sff |= StringFormatFlags.NoWrap;
 
-            var format = new StringFormat(sff)
+            using var format = new StringFormat(sff)
             {
                 Trimming = StringTrimming.EllipsisCharacter,
                 Alignment = (StringAlignment)(align % 4),
@@ -155,7 +155,8 @@ namespace fCollage.ValuesHelper
             rect.Width -= Margin.Right + Margin.Left;
             rect.Height -= Margin.Bottom + Margin.Top;
 
-            g.DrawString(TextOut, TextFont, new System.Drawing.SolidBrush(TextColor), rect, format);
+            using (var brush = new System.Drawing.SolidBrush(TextColor))
+                g.DrawString(TextOut, TextFont, brush, rect, format);
         }
 
         public override string ToString()
@@ -199,9 +200,9 @@ namespace fCollage.ValuesHelper
 
             if (bmp == null)
             {
-                g.FillRectangle(new SolidBrush(System.Drawing.Color.Black), cItem.Rect);
-                g.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Red), cItem.Rect.Location, new System.Drawing.Point(cItem.Rect.Right, cItem.Rect.Bottom));
-                g.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Red),
+                g.FillRectangle(System.Drawing.Brushes.Black, cItem.Rect);
+                g.DrawLine(System.Drawing.Pens.Red, cItem.Rect.Location, new System.Drawing.Point(cItem.Rect.Right, cItem.Rect.Bottom));
+                g.DrawLine(System.Drawing.Pens.Red,
                            new System.Drawing.Point(cItem.Rect.Right, cItem.Rect.Top),
                            new System.Drawing.Point(cItem.Rect.Left, cItem.Rect.Bottom));
                 return;
@@ -225,7 +226,7 @@ namespace fCollage.ValuesHelper
                 var imgRect = imageRect;
                 imgRect.X = 0;
                 imgRect.Y = 0;
-                var bmp2 = new System.Drawing.Bitmap(imgRect.Width, imgRect.Height);
+                using var bmp2 = new System.Drawing.Bitmap(imgRect.Width, imgRect.Height);
                 using (var g2 = Graphics.FromImage(bmp2))
                 {
                     g2.DrawImage(bitmap, imgRect);
@@ -246,6 +247,8 @@ namespace fCollage.ValuesHelper
             }
             else
                 g.DrawImage(bitmap, imageRect);
+            if (bitmap != bmp) bitmap.Dispose();
+            if (bmp != Value.Image) bmp.Dispose();
         }
 
         private void DrawPolygons(Graphics g, System.Drawing.Rectangle rect, int cItemNo, bool drawPolygonWarning)
@@ -261,6 +264,7 @@ namespace fCollage.ValuesHelper
                     continue;
                 }
 
+                using var pen = new System.Drawing.Pen(pv.Color, pv.Width);
                 var points = pv.Points.Select(x => new System.Drawing.Point(x.X, x.Y)).ToArray();
                 if (points.All(x => !rect.Contains(x)))
                 {
@@ -269,26 +273,26 @@ namespace fCollage.ValuesHelper
 
                 if (pv.IsPath)
                 {
-                    g.DrawLines(new System.Drawing.Pen(pv.Color, pv.Width), points);
+                    g.DrawLines(pen, points);
                     foreach (var point in points)
                     {
                         var width = pv.Width;
                         var rtPoint = new System.Drawing.RectangleF(point.X - width, point.Y - width, width + width, width + width);
-                        g.DrawEllipse(new System.Drawing.Pen(pv.Color, pv.Width), rtPoint);
+                        g.DrawEllipse(pen, rtPoint);
                     }
                 }
                 else
                 {
-                    g.DrawPolygon(new System.Drawing.Pen(pv.Color, pv.Width), points);
+                    g.DrawPolygon(pen, points);
                 }
             }
 
             if (drawPolygonWarning && !string.IsNullOrEmpty(PolygonWarning))
             {
-                var font = Utils.Util.SizeRectFont(g, rect, PolygonWarning);
+                using var font = Utils.Util.SizeRectFont(g, rect, PolygonWarning);
                 var point = rect.Location;
                 point.Offset(5, 5);
-                g.DrawString(PolygonWarning, font, new SolidBrush(System.Drawing.Color.Red), point);
+                g.DrawString(PolygonWarning, font, System.Drawing.Brushes.Red, point);
             }
 
             g.SmoothingMode = old;
@@ -413,7 +417,7 @@ namespace fCollage.ValuesHelper
 
         public static object CloneObject(object clone)
         {
-            var xmls = new XmlSerializer(clone.GetType(), new[] { clone.GetType() });
+            var xmls = new XmlSerializer(clone.GetType());
             using (var memoryStream = new System.IO.MemoryStream())
             {
                 try
@@ -713,8 +717,8 @@ namespace fCollage.ValuesHelper
                     Image = null;
                     return;
                 }
-                using (var ms = new System.IO.MemoryStream(value))
-                    Image = new System.Drawing.Bitmap(ms);
+                // поток не закрывается: Bitmap читает из него, пока живёт
+                Image = new System.Drawing.Bitmap(new System.IO.MemoryStream(value));
             }
         }
 

@@ -1,6 +1,7 @@
 /*
  * Edits one polygon: SetValue keeps a private clone of the given value, fills the colour button,
- * name button and width box from it, and adds one PointRow per point into a scrolling panel.
+ * name button and width box from it, and puts one PointRow per point, in place of any earlier ones,
+ * into a scrolling panel.
  * Colour and width edits are written straight into the clone, while its point list is rebuilt from
  * the rows each time PolygonValue is read. The control grows by one row height per added point up
  * to ScrollMaxHeightSize, after which the panel scrolls, and shrinks back toward its designer
@@ -70,6 +71,7 @@ namespace fCollage.UI.PolygonEditor
             // round-trips with a '.' decimal separator.
             tbLineWidth.Text = pv.Width.ToString(CultureInfo.InvariantCulture);
 
+            while (_pointRows.Count > 0) DeleteHandler(_pointRows[0]);
             foreach (Point point in pv.Points)
             {
                 var pr = new PointRow(0, point);                
@@ -133,7 +135,7 @@ namespace fCollage.UI.PolygonEditor
                 e.Cancel = true;
                 MessageBox.Show(@"Ошибка при вводе числа.");
             }
-            else
+            else if (_cloneValue != null)
             {
                 _cloneValue.Width = number;
             }
