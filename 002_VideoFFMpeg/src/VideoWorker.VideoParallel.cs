@@ -60,13 +60,13 @@ namespace VideoFFMpeg
 
 					lstTasks.Add(Task.Factory.StartNew(() =>
 					{
-						using var ct1 = new Context2(currFrame);
+						using var frameContext = new FrameContext(currFrame);
 
 						uint size;
-						var img = Screenshot(ct1.pFrame->data0,
-							ct1.outWidth,
-							ct1.outHeigth,
-							ct1.pFrame->linesize[0],
+						var img = Screenshot(frameContext.pFrame->data0,
+							frameContext.outWidth,
+							frameContext.outHeigth,
+							frameContext.pFrame->linesize[0],
 							out size
 						);
 
@@ -77,7 +77,7 @@ namespace VideoFFMpeg
 
 						lock (decodedFrames)
 						{
-							currentFrames.Add(new FrameEntry<int, int>(currFrame, ct1.outWidth));
+							currentFrames.Add(new FrameEntry<int, int>(currFrame, frameContext.outWidth));
 							images.Add(currFrame, ms);
 							framesProgress.Report(new NotifyImageEventArgs(currFrame, ms, LoadImageState.Added, string.Empty));
 						}

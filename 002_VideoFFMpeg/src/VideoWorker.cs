@@ -147,10 +147,10 @@ namespace VideoFFMpeg
 
 			foreach (var frameNo in frameNos)
 			{
-				using var ct = new Context2(frameNo);
-				if (ct.pFrame != null)
+				using var frameContext = new FrameContext(frameNo);
+				if (frameContext.pFrame != null)
 				{
-					images.Add(SaveImage_s(ct.pFrame, ct.outWidth, ct.outHeigth, frameNo));
+					images.Add(SaveImage_s(frameContext.pFrame, frameContext.outWidth, frameContext.outHeigth, frameNo));
 				}
 			}
 

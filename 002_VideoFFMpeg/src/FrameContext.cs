@@ -2,13 +2,13 @@ using System;
 
 namespace VideoFFMpeg
 {
-	public unsafe class Context2 : IDisposable
+	public unsafe class FrameContext : IDisposable
 	{
 		public AVFrame* pFrame;
 		public int outWidth;
 		public int outHeigth;
 
-		public Context2(int frameNo)
+		public FrameContext(int frameNo)
 		{
 			using var context = new Context();
 			context.Open(Context.File, false);
