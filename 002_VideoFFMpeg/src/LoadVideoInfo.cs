@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Stream = System.IO.MemoryStream;
+using System.IO;
 
 using VideoWorker;
 
@@ -18,11 +18,11 @@ namespace VideoFFMpeg
 			_videoReader = videoReader;
 			ViolationFrameNo = violFrameNo;
 			_videoProgress = new Progress<NotifyImageEventArgs>(ProgressReport);
-			Images = new Dictionary<int, Stream>();
+			Images = new Dictionary<int, MemoryStream>();
 		}
 
 		public int ViolationFrameNo { get; }
-		public Dictionary<int, Stream> Images { get; }
+		public Dictionary<int, MemoryStream> Images { get; }
 		public int FrameCount { get; private set; }
 
 		public void Dispose()
@@ -63,10 +63,10 @@ namespace VideoFFMpeg
 				FrameCount = entry.FrameNo;
 			}
 
-			RaiseNewLogEntry(entry);
+			RaiseNewLoadEntry(entry);
 		}
 
-		private void RaiseNewLogEntry(NotifyImageEventArgs entry)
+		private void RaiseNewLoadEntry(NotifyImageEventArgs entry)
 		{
 			OnNewLoadEntry?.Invoke(this, entry);
 		}

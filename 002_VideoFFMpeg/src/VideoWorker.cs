@@ -59,11 +59,8 @@ namespace VideoFFMpeg
 			_ici = ImageCodecInfo.GetImageEncoders().FirstOrDefault(codec => codec.FormatID == ImageFormat.Jpeg.Guid);
 			_ep = new EncoderParameters();
 
-			// Создаем объект Encoder.
-			var myEncoder = Encoder.Quality;
-
 			// Создаем объект EncoderParameter для объекта Encoder.
-			_ep.Param[0] = new EncoderParameter(myEncoder, 70L);
+			_ep.Param[0] = new EncoderParameter(Encoder.Quality, 70L);
 		}
 
 		~VideoWorker()
