@@ -71,7 +71,7 @@ namespace fCollage.DrawTools
 
         }
 
-        private void NewMethod(DrawArea drawArea)
+        private void StartNetSelection(DrawArea drawArea)
         {
 	        if (selectMode == SelectionMode.None)
 	        {

@@ -35,7 +35,7 @@ namespace fCollage.Helper
             ExpandItemWithInitialExpandedAttribute(propertyGrid, propertyGrid.SelectedGridItem);
         }
 
-        public static void ExpandISelectedGridItem(this PropertyGrid propertyGrid)
+        public static void ExpandSelectedGridItem(this PropertyGrid propertyGrid)
         {
             foreach (GridItem item in propertyGrid.SelectedGridItem.GridItems)
             {
@@ -58,9 +58,9 @@ namespace fCollage.Helper
                 {
                     gridItem.Expanded = true;
                 }
-                foreach (GridItem gridItem2 in gridItem.GridItems)
+                foreach (GridItem childItem in gridItem.GridItems)
                 {
-                    ExpandItemWithInitialExpandedAttribute(propertyGrid, gridItem2);
+                    ExpandItemWithInitialExpandedAttribute(propertyGrid, childItem);
                 }
             }
            

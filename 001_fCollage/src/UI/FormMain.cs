@@ -46,7 +46,7 @@ namespace fCollage.UI
             object selected = (object)item ?? CollageManager.CurrentCollage;
             if (propertyGrid1.SelectedObject == selected) propertyGrid1.Refresh();
             else propertyGrid1.SelectedObject = selected;
-            if (propertyGrid1.SelectedObject != null) propertyGrid1.ExpandISelectedGridItem();
+            if (propertyGrid1.SelectedObject != null) propertyGrid1.ExpandSelectedGridItem();
         }
 
         public void RefreshStripTool(CollageItem item)
