@@ -43,7 +43,7 @@ namespace fCollage.UI
         /// by Name.
         /// </summary>
         private List<PolygonValue> _sampleValues = new List<PolygonValue>();
-        private ToolTip tt1 = new ToolTip();
+        private ToolTip toolTip = new ToolTip();
         private ComboBox comboLink;
         /// <summary>
         /// Set while SetCurrentPoligon moves the combo selection itself, so
@@ -96,11 +96,9 @@ namespace fCollage.UI
 
             // Samples from the current collage are added before those from Values.ValueRefs, so
             // FirstOrDefault in SetCurrentPoligon prefers a collage sample when both share a Name.
-            var t1 = CollageManager.CurrentCollage.SampleValues.Where(x => x.ItemType == CollageValueType.Polygon).Cast<PolygonValue>();
             _sampleValues.Clear();
-            _sampleValues.AddRange(t1);
-            var t2 = Values.ValueRefs.Where(x => x.ItemType == CollageValueType.Polygon).Cast<PolygonValue>();
-            _sampleValues.AddRange(t2);
+            _sampleValues.AddRange(CollageManager.CurrentCollage.SampleValues.Where(x => x.ItemType == CollageValueType.Polygon).Cast<PolygonValue>());
+            _sampleValues.AddRange(Values.ValueRefs.Where(x => x.ItemType == CollageValueType.Polygon).Cast<PolygonValue>());
 
             comboLink.Items.Clear();
             foreach (var polygonValue in _sampleValues)
@@ -183,7 +181,7 @@ namespace fCollage.UI
         private void btnRemovePolygon_Click(object sender, EventArgs e)
         {
             _clonePolygons.Remove((PolygonValue)lbPolygons.SelectedItem);
-            lbPolygons.Items.Remove((PolygonValue)lbPolygons.SelectedItem);
+            lbPolygons.Items.Remove(lbPolygons.SelectedItem);
             if (lbPolygons.Items.Count > 0)
             lbPolygons.SelectedIndex = _clonePolygons.Count - 1;
             labelPolygonCount.Text = String.Format("Фигуры = {0}", _clonePolygons.Count);
@@ -242,7 +240,6 @@ namespace fCollage.UI
             var link = (PolygonValue)comboLink.SelectedItem;
             item.Name = link.Name;
             item.Points = link.Points;
-            item.Name = link.Name;
             item.IsPath = link.IsPath;
             lbPolygons.Items[lbPolygons.SelectedIndex] = item;
             OnPolygonChanged(new PolygonEditEventArgs(item));
@@ -260,9 +257,9 @@ namespace fCollage.UI
                 if (hoveredIndex > -1) {
                     var item = (PolygonValue)lbPolygons.Items[hoveredIndex];
                     var points = String.Join(Environment.NewLine, item.Points.ToArray());
-                    tt1.Active = false;
-                    tt1.SetToolTip(lbPolygons, points);
-                    tt1.Active = true;
+                    toolTip.Active = false;
+                    toolTip.SetToolTip(lbPolygons, points);
+                    toolTip.Active = true;
                 }
             }
         }

@@ -168,9 +168,8 @@ namespace fCollage.UI
 
         private void btnFileImage_Click(object sender, EventArgs e)
         {
-            var ib = ImageCodecInfo.GetImageEncoders();
             string filter = "Image Files|";
-            foreach (ImageCodecInfo codec in ib)
+            foreach (ImageCodecInfo codec in ImageCodecInfo.GetImageEncoders())
                 filter += codec.FilenameExtension + ";";
             var ofd = new OpenFileDialog
             {
@@ -252,8 +251,8 @@ namespace fCollage.UI
 
             Graphics gEx = e.Graphics;
             Rectangle rct = panelTest.ClientRectangle;
-            var kw = (float) rct.Width / (float) _collageItem.Rect.Width;
-            var kh = (float) rct.Height / (float) _collageItem.Rect.Height;
+            var kw = (float) rct.Width / _collageItem.Rect.Width;
+            var kh = (float) rct.Height / _collageItem.Rect.Height;
 
             var ko = Math.Min(kw, kh);
             if (ko < 0.0001f || ko > 20f) ko = 1;
@@ -415,8 +414,8 @@ namespace fCollage.UI
             var rect = splitText.Panel2.ClientRectangle;
             if (chkZoom.Checked && _collageItem != null)
             {
-                var kw = (float) rect.Width / (float) _collageItem.Rect.Width;
-                var kh = (float) rect.Height / (float) _collageItem.Rect.Height;
+                var kw = (float) rect.Width / _collageItem.Rect.Width;
+                var kh = (float) rect.Height / _collageItem.Rect.Height;
                 var k = Math.Min(kw, kh);
                 if (k < 0.0001f || k > 20f) k = 1;
                 using var m = new System.Drawing.Drawing2D.Matrix();
@@ -462,62 +461,57 @@ namespace fCollage.UI
             int v = (int) Math.Log(Convert.ToDouble(tv.TextAlign), 2);
             StringFormatFlags flags = 0;
             if (!tv.WordWrap) flags |= StringFormatFlags.NoWrap;
-            StringFormat sf = new StringFormat(flags)
+            return new StringFormat(flags)
             {
                 Trimming = StringTrimming.EllipsisCharacter,
                 Alignment = (StringAlignment) (v % 4),
                 LineAlignment = (StringAlignment) (v / 4)
             };
-
-            return sf;
         }
 
         private void lbValues_DoubleClick(object sender, EventArgs e)
         {
             var cm = (CommonValue) lbValues.SelectedItem;
-            string text = "{" + cm.Name + "}";
-            tbSource.SelectedText = text;
+            tbSource.SelectedText = "{" + cm.Name + "}";
         }
 
         private void lbFormats_DoubleClick(object sender, EventArgs e)
         {
-            var cm = (string) lbFormats.SelectedItem;
-            string text = ":" + cm;
-            tbSource.SelectedText = text;
+            tbSource.SelectedText = ":" + lbFormats.SelectedItem;
         }
 
         private void tbSource_TextChanged(object sender, EventArgs e)
         {
             if (comboTextList.SelectedIndex == -1) return;
             _textBinding[comboTextList.SelectedIndex].Text = tbSource.Text;
-            List<CommonValue> vl = new List<CommonValue>();
-            foreach (var tm in _textBinding) vl.AddRange(tm.TextValues);
-            SetValues(vl);
+            List<CommonValue> values = new List<CommonValue>();
+            foreach (var textValue in _textBinding) values.AddRange(textValue.TextValues);
+            SetValues(values);
             splitText.Panel2.Invalidate();
         }
 
         private void SetValues(IEnumerable<CommonValue> valueList)
         {
-            bool vq = CollageManager.CurrentCollage.SampleValues != null && CollageManager.CurrentCollage.SampleValues.Count > 0;
+            bool hasSampleValues = CollageManager.CurrentCollage.SampleValues != null && CollageManager.CurrentCollage.SampleValues.Count > 0;
             foreach (var cv in valueList)
             {
-                if (vq)
+                if (hasSampleValues)
                 {
-                    var vr = CollageManager.CurrentCollage.SampleValues.FirstOrDefault(x => x.Name == cv.Name);
-                    if (vr == null)
+                    var sampleValue = CollageManager.CurrentCollage.SampleValues.FirstOrDefault(x => x.Name == cv.Name);
+                    if (sampleValue == null)
                     {
-                        var vm = Values.ValueRefs.FirstOrDefault(x => x.Name == cv.Name);
-                        if (vm != null) cv.SetValue(vm.GetValue());
+                        var refValue = Values.ValueRefs.FirstOrDefault(x => x.Name == cv.Name);
+                        if (refValue != null) cv.SetValue(refValue.GetValue());
                     }
                     else
                     {
-                        cv.SetValue(vr.GetValue());
+                        cv.SetValue(sampleValue.GetValue());
                     }
                 }
                 else
                 {
-                    var cvv = Values.ValueRefs.FirstOrDefault(x => x.Name == cv.Name);
-                    if (cvv != null) cv.SetValue(cvv.GetValue());
+                    var refValue = Values.ValueRefs.FirstOrDefault(x => x.Name == cv.Name);
+                    if (refValue != null) cv.SetValue(refValue.GetValue());
                 }
             }
         }

@@ -49,9 +49,9 @@ namespace fCollage.UI.PolygonEditor
                 // Points are replaced in row order, so a row whose X or Y text does not parse
                 // contributes Point.Empty; the same clone instance is returned on every read.
                 _cloneValue.Points.Clear();
-                foreach (PointRow g in _pointRows)
+                foreach (PointRow pointRow in _pointRows)
                 {
-                    _cloneValue.Points.Add(g.Point);
+                    _cloneValue.Points.Add(pointRow.Point);
                 }
                 return _cloneValue;
             }
@@ -74,8 +74,7 @@ namespace fCollage.UI.PolygonEditor
             while (_pointRows.Count > 0) DeleteHandler(_pointRows[0]);
             foreach (Point point in pv.Points)
             {
-                var pr = new PointRow(0, point);                
-                AddPointRow(pr);
+                AddPointRow(new PointRow(0, point));
             }
         }
 
@@ -115,13 +114,13 @@ namespace fCollage.UI.PolygonEditor
         private void btnColor_Click(object sender, EventArgs e)
         {
             if (_cloneValue == null) return;
-            var f = new ColorDialog { Color = _cloneValue.Color };
+            var colorDialog = new ColorDialog { Color = _cloneValue.Color };
             
             // Cancelling the dialog leaves both the clone and the button colour unchanged.
-            if (f.ShowDialog() == DialogResult.OK)
+            if (colorDialog.ShowDialog() == DialogResult.OK)
             {
-                _cloneValue.Color = f.Color;                
-                btnColor.BackColor = f.Color;
+                _cloneValue.Color = colorDialog.Color;                
+                btnColor.BackColor = colorDialog.Color;
             }
         }
 
